@@ -8,9 +8,10 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication
     using System.Linq;
     using System.Threading;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Microsoft.Practices.Unity;
     using Moq;
+    using Unity;
     using JaldeMex.Automation.SoMachineBasic.AutomaticTests.Helpers;
     using JaldeMex.Automation.SoMachineBasic.Business.Controllers.ModuleEditor;
     using JaldeMex.Automation.SoMachineBasic.Business.Helpers;
@@ -194,9 +195,7 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication
 
             if (File.Exists(filePath))
             {
-                // The file is opened with the default read-write access and exclusive sharing, so
-                // the file must be writable and not held open elsewhere.
-                BinaryReader reader = new BinaryReader(File.Open(filePath, FileMode.Open));
+                BinaryReader reader = new BinaryReader(File.OpenRead(filePath));
 
                 // go to offset
                 reader.BaseStream.Seek(PlcRefOffset, SeekOrigin.Begin);
