@@ -181,9 +181,10 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication
                 // to a second parse attempt.
                 MainRoutine(null);
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 // For the others
+                Console.WriteLine(e.Message);
                 CloseAll();
             }
         }

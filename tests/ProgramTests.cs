@@ -51,7 +51,7 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication.Tests
         }
 
         /// <summary>
-        /// A known controller on its level is parsed into the text file, even while another program reads the binary.
+        /// A known controller on its level is parsed into the text file, even while another program reads the binary; one that can't be read is reported.
         /// </summary>
         [Fact]
         public void ParsesBinaryIntoTextFile()
@@ -68,6 +68,12 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication.Tests
             var text = File.ReadAllText(Path.ChangeExtension(dat, ".txt"));
             Assert.Contains(LocalizationResources.DefaultProjectName, text);
             Assert.Contains("TM221CE24T", text);
+
+            // A binary that can't be read is reported, not dropped.
+            using (new FileStream(dat, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.Contains(dat, Run(dat));
+            }
         }
 
         /// <summary>
