@@ -310,10 +310,10 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication
         private static void ParseBinary(Arguments arguments)
         {
             Thread.Sleep(1000);
-            var projectService = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
-            var currentProject = projectService.CurrentProject;
+            var soMachineBasicContext = ServiceLocator.Current.GetInstance<ISoMachineBasicContext>();
+            var currentProject = soMachineBasicContext.CurrentProject;
             var provider = ServiceLocator.Current.GetInstance<IAsyncCodeGeneratorService>();
-            var binaryResult = provider.BeginLaunchBinaryParser(arguments.FilePath, arguments.PlcTarget, currentProject.Name, Directory.GetParent(arguments.FilePath).FullName, false, (param0 => { }), null);
+            var binaryResult = provider.BeginLaunchBinaryParser(arguments.FilePath, arguments.PlcTarget, currentProject.Name, Directory.GetParent(arguments.FilePath).FullName, false, (asyncResult => { }), null);
             // The wait blocks until the asynchronous parser finishes, which keeps the run
             // sequential.
             binaryResult.AsyncWaitHandle.WaitOne();
