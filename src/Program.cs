@@ -246,13 +246,11 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication
             var lvlService = ServiceLocator.Current.GetInstance<IManagementLevelService>();
 
             var cliCatalog = ServiceLocator.Current.GetInstance<JaldeMex.Automation.SoMachineBasic.Catalog.ServicesCatalog.ICliCatalogService>();
-            var plcRefFromFile = plcHardwareIdFromFile;
-            var currentPath = filePath;
 
             // test file exist?
-            if (!System.IO.File.Exists(currentPath))
+            if (!System.IO.File.Exists(filePath))
             {
-                throw new ArgumentException(string.Format("The file '{0}' does not exist", currentPath));
+                throw new ArgumentException(string.Format("The file '{0}' does not exist", filePath));
             }
 
             // set Management level
@@ -261,7 +259,7 @@ namespace JaldeMex.Automation.SoMachineBasic.ConsoleApplication
             string plcReference = string.Empty;
             // An id that is unknown to the CLI catalogue falls back to DefaultPlc instead of
             // failing.
-            if (!cliCatalog.LookupDevice("PLC", plcRefFromFile, out plcReference))
+            if (!cliCatalog.LookupDevice("PLC", plcHardwareIdFromFile, out plcReference))
             {
                 plcReference = DefaultPlc;
                 Console.WriteLine("No Cpu chosen : '{0}' by default", DefaultPlc);
